@@ -6,7 +6,7 @@ public class EnemyDeath : MonoBehaviour
     public Transform dropSpawnPoint;
 
     //when collide with player's bullet ,then die
-    void OnTriggerEnter(Collider other)
+    void OnTriggerEnter2D(Collider2D other)
     {
         if (other.CompareTag("PlayerBullet"))
         {
