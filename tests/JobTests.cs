@@ -89,8 +89,13 @@ namespace Tests
         {
             Player.TakeDamage(70);
             Inventory.AddItem(ItemType.healthPotion);
+            Inventory.AddItem(ItemType.healthPotion);
             Input("V");
             Assert.Equal(40f, Player.currentHealth);
+            Assert.Equal(1, Count(ItemType.healthPotion));
+            Player.currentHealth = 45;
+            Input("V");
+            Assert.Equal(50f, Player.currentHealth);
             Assert.Equal(0, Count(ItemType.healthPotion));
         }
 

@@ -58,15 +58,6 @@ namespace Tests
         }
 
         [Fact]
-        public void HealingStopsAtTheMaximum()
-        {
-            Player.TakeDamage(55);
-            Inventory.AddItem(ItemType.healthPotion);
-            Input("V");
-            Assert.Equal(50f, Player.currentHealth);
-        }
-
-        [Fact]
         public void MeleePrefersABrokenShieldAndGivesNothingForIt()
         {
             Input("*510");
