@@ -79,7 +79,7 @@ public class AiMove : MonoBehaviour
     void OnTriggerEnter2D(Collider2D other)
     {
 
-        if (other.gameObject.layer == (int)obstacleLayer)
+        if ((obstacleLayer & (1 << other.gameObject.layer)) != 0)
         {
 
             isChasingPlayer = false;

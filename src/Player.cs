@@ -40,11 +40,10 @@ public class Player : Character
     void Aim()
     {
         Vector3 mousePosition = Input.mousePosition;
-        Vector3 playerTransform = transform.position;
         // The mouse direction is measured from the screen centre.
         Vector3 screenCenter = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
 
-        Vector3 mouseDirection = (mousePosition - playerTransform - screenCenter).normalized;
+        Vector3 mouseDirection = (mousePosition - screenCenter).normalized;
         float angle = Mathf.Atan2(mouseDirection.y, mouseDirection.x) * Mathf.Rad2Deg;
         viewField.SetAimDirection(angle);
         MuzzleTransform.rotation = Quaternion.Euler(0, 0, angle);

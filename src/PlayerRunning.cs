@@ -42,7 +42,7 @@ public class PlayerRunning : IState
         parameter.animator.SetBool("IsWalk", parameter.Iswalk);
         // The mouse direction is taken from the screen centre, the same way Player.Aim computes
         // it.
-        parameter.mousePosition = Input.mousePosition - parameter.playerTransform.position;
+        parameter.mousePosition = Input.mousePosition;
         parameter.screenCenter = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
         Vector3 mouseDirection = (parameter.mousePosition - parameter.screenCenter).normalized;
         float angle = Mathf.Atan2(mouseDirection.y, mouseDirection.x) * Mathf.Rad2Deg;

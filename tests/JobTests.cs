@@ -33,6 +33,11 @@ namespace Tests
             Input("@960,1000");
             Near(90, GameObject.Find("Muzzle").transform.rotation.angle, 0.5f);
             Near(125, Parameter.viewField.startingAngle, 0.5f);
+            // Away from the world origin the aim is still taken from the screen centre.
+            Input("D *100");
+            Input("@962,540");
+            Near(0, GameObject.Find("Muzzle").transform.rotation.angle, 0.5f);
+            Assert.Equal(1, Parameter.Rotation);
         }
 
         [Fact]
