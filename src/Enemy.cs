@@ -58,8 +58,6 @@ public class Enemy : Character
     {
         if (collision.CompareTag("Player"))
         {
-            int layerId = collision.gameObject.layer;
-
             collision.GetComponentInChildren<Character>().TakeDamage(damage);
         }
     }
