@@ -10,10 +10,10 @@ public class ShieldBar : MonoBehaviour
 
     void Update()
     {
-        float curHealth = character.currentSheild;
-        float maxHealth = character.maxShield;
+        float curShield = character.currentSheild;
+        float maxShield = character.maxShield;
         // Same easing as the health bar. A shield above max just shows a full bar, since
         // fillAmount is limited to 0 to 1.
-        ShieldFill.fillAmount = Mathf.Lerp(ShieldFill.fillAmount, curHealth / maxHealth, _lerpSpeed * Time.deltaTime);
+        ShieldFill.fillAmount = Mathf.Lerp(ShieldFill.fillAmount, curShield / maxShield, _lerpSpeed * Time.deltaTime);
     }
 }
